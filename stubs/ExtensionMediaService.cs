@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Alredor.Ssm.Common.Types;
 
@@ -53,14 +54,7 @@ namespace Alredor.Ssm.Sdk.Extension.Services
         /// </summary>
         public RES_CODE PerformPtzAction(Guid unitId, PTZ_COMMAND command, PTZ_ACTION action, int value)
         {
-            RES_CODE result = RES_CODE.EV_RES_CODE_FAIL;
-            foreach ((Guid UnitId, Control Window) video in videos.Values)
-            {
-                if (video.UnitId == unitId)
-                {
-                    result = RES_CODE.EV_RES_CODE_OK;
-                }
-            }
+            RES_CODE result = videos.Values.Any(video => video.UnitId == unitId) ? RES_CODE.EV_RES_CODE_OK : RES_CODE.EV_RES_CODE_FAIL;
             Console.WriteLine($"PerformPtzAction({unitId}, {command}, {action}, {value}) = {result}");
             return result;
         }

@@ -100,7 +100,7 @@ public class MediaProviderTests : IDisposable
     {
         Select(Guid.Empty);
         plugin.SelectUnit(new SsmUnit { UnitId = Guid.NewGuid() });
-        Assert.Equal(new[] { "ShowVideo(" }, Lines().Select(line => line.Substring(0, 10)));
+        Assert.EndsWith(", " + Guid.Empty + ", True) = 0", Assert.Single(Lines()));
         Assert.Equal(0, Renderer(1).Tag);
         Assert.False(Renderer(1).Visible);
 
