@@ -41,7 +41,13 @@ namespace Alredor.Ssm.Sdk.Extension.Services
         public void CloseVideo(uint handle)
         {
             Console.WriteLine($"CloseVideo({handle})");
-            if (videos.TryGetValue(handle, out var video) && videos.Remove(handle) && video.Window != null)
+            if (!videos.TryGetValue(handle, out var video))
+            {
+                return;
+            }
+            videos.Remove(handle);
+            // The window stays marked while another open handle still shows in it.
+            if (video.Window != null && !videos.Values.Any(other => other.Window == video.Window))
             {
                 video.Window.Paint -= DrawPlaceholder;
                 video.Window.ResetBackColor();
