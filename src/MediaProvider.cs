@@ -837,11 +837,13 @@ namespace Alredor.Ssm.Sdk.Samples.MediaProvider
                 else
                 {
                     // When all four renderers are in use, the fourth one is always the one reused;
-                    // its video is closed and its camera entry dropped before the new video is
-                    // opened into the same control.
+                    // its video is closed, its camera entry dropped and the control freed before
+                    // the new video is opened into it, so a failed open leaves it free.
                     Int32 oldestRendererHandle = (Int32)ListPicVideoRender[3].Tag;
                     MediaService.CloseVideo( (UInt32)oldestRendererHandle );
                     DicVideoOpenedCameraID.Remove(oldestRendererHandle);
+                    ListPicVideoRender[3].Hide();
+                    ListPicVideoRender[3].Tag = 0;
 
                     replacedRendererHandle = (Int32)MediaService.ShowVideo(ListPicVideoRender[3].Handle, ssmUnit.UnitId, true);
                     if (replacedRendererHandle != 0)

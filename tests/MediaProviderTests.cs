@@ -113,6 +113,12 @@ public class MediaProviderTests : IDisposable
         Guid fifth = Select(Guid.NewGuid()).UnitId;
         Assert.Equal(new[] { "CloseVideo(4)", "ShowVideo(" + Renderer(4).Handle + ", " + fifth + ", True) = 5" }, Lines().Skip(5));
         Assert.Equal(5, Renderer(4).Tag);
+
+        Select(Guid.Empty);
+        Assert.Equal(0, Renderer(4).Tag);
+        Assert.False(Renderer(4).Visible);
+        Guid sixth = Select(Guid.NewGuid()).UnitId;
+        Assert.Equal(new[] { "CloseVideo(5)", "ShowVideo(" + Renderer(4).Handle + ", " + Guid.Empty + ", True) = 0", "ShowVideo(" + Renderer(4).Handle + ", " + sixth + ", True) = 6" }, Lines().Skip(7));
     }
 
     [Fact]
