@@ -820,17 +820,17 @@ namespace Alredor.Ssm.Sdk.Samples.MediaProvider
 
                 // A Tag of 0 marks a free renderer. Renderers are filled in list order, 1 to 4.
                 PictureBox targetRenderer = ListPicVideoRender.Find(picBox=>(int)picBox.Tag==0);
-                Int32 replacedRendererHandle = 0;
+                Int32 newRendererHandle = 0;
 
                 if (targetRenderer != null)
                 {
                     // ShowVideo returns the renderer handle as an unsigned value; zero means
                     // nothing was opened, and in that case the picture box keeps a Tag of 0 and
                     // stays free for the next selection.
-                    replacedRendererHandle = (Int32)MediaService.ShowVideo(targetRenderer.Handle, ssmUnit.UnitId, true);
-                    if (replacedRendererHandle != 0)
+                    newRendererHandle = (Int32)MediaService.ShowVideo(targetRenderer.Handle, ssmUnit.UnitId, true);
+                    if (newRendererHandle != 0)
                     {
-                        targetRenderer.Tag = replacedRendererHandle;
+                        targetRenderer.Tag = newRendererHandle;
                         targetRenderer.Show();
                     }
                 }
@@ -839,16 +839,16 @@ namespace Alredor.Ssm.Sdk.Samples.MediaProvider
                     // When all four renderers are in use, the fourth one is always the one reused;
                     // its video is closed, its camera entry dropped and the control freed before
                     // the new video is opened into it, so a failed open leaves it free.
-                    Int32 oldestRendererHandle = (Int32)ListPicVideoRender[3].Tag;
-                    MediaService.CloseVideo( (UInt32)oldestRendererHandle );
-                    DicVideoOpenedCameraID.Remove(oldestRendererHandle);
+                    Int32 oldRendererHandle = (Int32)ListPicVideoRender[3].Tag;
+                    MediaService.CloseVideo( (UInt32)oldRendererHandle );
+                    DicVideoOpenedCameraID.Remove(oldRendererHandle);
                     ListPicVideoRender[3].Hide();
                     ListPicVideoRender[3].Tag = 0;
 
-                    replacedRendererHandle = (Int32)MediaService.ShowVideo(ListPicVideoRender[3].Handle, ssmUnit.UnitId, true);
-                    if (replacedRendererHandle != 0)
+                    newRendererHandle = (Int32)MediaService.ShowVideo(ListPicVideoRender[3].Handle, ssmUnit.UnitId, true);
+                    if (newRendererHandle != 0)
                     {
-                        ListPicVideoRender[3].Tag = replacedRendererHandle;
+                        ListPicVideoRender[3].Tag = newRendererHandle;
                         ListPicVideoRender[3].Show();
                     }
                 }
@@ -856,9 +856,9 @@ namespace Alredor.Ssm.Sdk.Samples.MediaProvider
                 // The handle is only recorded when it is non-zero. Add throws on a duplicate key,
                 // so this relies on the service never handing out a handle that is still in the
                 // dictionary.
-                if (replacedRendererHandle != 0)
+                if (newRendererHandle != 0)
                 {
-                    DicVideoOpenedCameraID.Add(replacedRendererHandle, ssmUnit.UnitId);
+                    DicVideoOpenedCameraID.Add(newRendererHandle, ssmUnit.UnitId);
                     Invalidate();
                 }
             }            
