@@ -532,9 +532,9 @@ namespace Alredor.Ssm.Sdk.Samples.MediaProvider
 
         private void TxtPresetIndex_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Allows digits, backspace (char 8) and one decimal point. A value that contains a
+            // Allows digits, backspace and one decimal point. A value that contains a
             // point is then rejected by int.TryParse when the button is clicked.
-            if (!((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == 8 || e.KeyChar == '.'))
+            if (!((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)Keys.Back || e.KeyChar == '.'))
             {
                 e.Handled = true;
                 return;
